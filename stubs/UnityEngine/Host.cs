@@ -95,7 +95,7 @@ namespace UnityEngine
         // Start comes before a behaviour's first FixedUpdate or Update, also for one made mid-frame.
         static void Call(string callback)
         {
-            foreach (MonoBehaviour behaviour in world.ToList().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList())
+            foreach (MonoBehaviour behaviour in world.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList())
             {
                 if (!Live(behaviour)) continue;
                 if (!behaviour.started)

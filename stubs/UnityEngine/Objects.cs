@@ -76,7 +76,7 @@ namespace UnityEngine
         public T GetComponentInChildren<T>()
         {
             T found = GetComponent<T>();
-            foreach (GameObject child in Host.world.Where(g => g.transform.parent == transform).ToList())
+            foreach (GameObject child in Host.world.Where(g => g.transform.parent == transform))
                 if (found == null) found = child.GetComponentInChildren<T>();
             return found;
         }
