@@ -28,15 +28,12 @@ public class GameManager : MonoBehaviour
         //destroy if finds more than one gameobject, this specific function makes more sense when read.
         if(!GameObject.FindGameObjectWithTag("GameManager").Equals(gameObject)){
             Destroy(gameObject);
+        } else {
+            //subscribes function to loadScene event here, as the first scene's event fires before Start.
+            SceneManager.sceneLoaded += OnLoadCallback;
         }
 
 
-    }
-
-    void Start()
-    {
-        //subscribes function to loadScene event.
-        SceneManager.sceneLoaded += OnLoadCallback;
     }
 
     //respawns, finds relevant gameObject and resets values then workd on respawning the player.
@@ -52,6 +49,7 @@ public class GameManager : MonoBehaviour
             endScreen.SetActive(false);
             // totalInputCounter is not reset here, so it keeps adding up across levels.
             inputCounter = 0;
+            pause = false;
         
     }
     //checks esc button.

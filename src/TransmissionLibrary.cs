@@ -264,12 +264,12 @@ public class TransmissionLibrary : MonoBehaviour
     }
 
     /// <summary>
-    /// Counts every comma in the whole input, including any outside the brackets.
+    /// Counts the commas between the brackets, where the values are read from.
     /// </summary>
     public int CountCommas(string input)
     {
         int commCount = 0;
-        for (int i = 0; i < input.Length; i++)
+        for (int i = input.IndexOf("(") + 1; i < input.IndexOf(")"); i++)
         {
             if (input.Substring(i,1).Equals(","))
             {
