@@ -23,7 +23,7 @@ public class FinishTrigger : MonoBehaviour
             gameManager.levelCompletion();
             // Shows the command count for the current level only, which OnLoadCallback sets back
             // to zero.
-            countAmount.text = gameManager.GetComponent<GameManager>().GetInputCount().ToString();
+            countAmount.text = gameManager.GetInputCount().ToString();
         }
     }
 }

@@ -67,7 +67,7 @@ public class GameManager : MonoBehaviour
         // destination in Start.
         playerTarget.position = spawnPoint.position;
         Destroy(player.gameObject);
-        GameObject newPlayer = Instantiate(playerPrefab, spawnPoint.position, Quaternion.Euler(0,0,0));
+        Instantiate(playerPrefab, spawnPoint.position, Quaternion.Euler(0,0,0));
     }
     //chekc if player has reache the finish trigger and shut down input and activate enw menu.
     public void levelCompletion() {
