@@ -181,8 +181,8 @@ public class TransmissionLibrary : MonoBehaviour
                 break;
                 
             case 5:
-                    // Colour by name gives no feedback flash and does not add to the input
-                    // counter.
+                    // SetColor gives the feedback flash, and adds to the counter for a known
+                    // colour.
                     cube.GetComponent<CubeController>().SetColor(ExtractValuesString(input));
                     Debug.Log("Color");
                     break;
